@@ -35,7 +35,7 @@ namespace AlteLix.FlyView
                 string extension = System.IO.Path.GetExtension(path);
                 // Only short extensions count as file types; a path with no extension, or one
                 // longer than five characters, still goes on to the SharePoint check.
-                if (extension != null && extension.Length <= 5)
+                if (!string.IsNullOrEmpty(extension) && extension.Length <= 5)
                 {
                     if (!extension.ToLower().EndsWith(".aspx"))
                     {
@@ -122,7 +122,7 @@ namespace AlteLix.FlyView
             // The text before the first token is dropped, so parts[1..] each start with a token
             // name. For "a{{image:x.png}}b", parts is ["a", "x.png}}b"] and the result is
             // ["x.png"].
-            string[] parts = text.Split(new string[] { "{{" + tokenType + ":" }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] parts = text.Split(new string[] { "{{" + tokenType + ":" }, System.StringSplitOptions.None);
             for (int i = 1; i < parts.Length; i++)
             {
                 string[] p = parts[i].Split(new string[] { "}}" }, 2, StringSplitOptions.None);
