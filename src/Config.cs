@@ -35,8 +35,11 @@ namespace AlteLix.FlyView
          
         public void Load()
         {
-            XDocument doc = XDocument.Load(FlyViewLoader.OpenFileStream("manifest.xml", this));
-            m_manifest = doc.Document.Element("manifest");
+            using (System.IO.Stream stream = FlyViewLoader.OpenFileStream("manifest.xml", this))
+            {
+                XDocument doc = XDocument.Load(stream);
+                m_manifest = doc.Document.Element("manifest");
+            }
 
             foreach (XElement xprop in GetConfigProperties())
             {
@@ -45,10 +48,9 @@ namespace AlteLix.FlyView
                 string value = xprop.Element("value").Value;
                 if (type == "multiline")
                 {
-                    // Bare CR and bare LF are each turned into CRLF. The doubled CRLFs this
-                    // produces are then collapsed, for example "a\r\nb" becomes "a\r\r\n\nb" and
-                    // then "a\r\nb". Runs of blank lines also shrink.
-                    value = value.Replace("\r", "\r\n");
+                    // CRLF, bare CR and bare LF each become CRLF. Doubled CRLFs are then collapsed,
+                    // for example "a\r\n\r\nb" becomes "a\r\nb", so runs of blank lines shrink.
+                    value = value.Replace("\r\n", "\n").Replace("\r", "\n");
                     value = value.Replace("\n", "\r\n");
                     value = value.Replace("\r\n\r\n", "\r\n");
                     value = value.Replace("\r\n\r\n", "\r\n");

@@ -158,9 +158,9 @@ namespace AlteLix.FlyView
                 {
                     value = config.m_values[configToken];
                     if (value == null) value = "";
-                    // Line breaks are escaped so the value can sit inside a JavaScript string
-                    // literal; quotes are not escaped.
-                    value = value.Replace("\r", "\\r").Replace("\n", "\\n").Trim();
+                    // Backslashes, quotes and line breaks are escaped so the value can sit inside a
+                    // JavaScript string literal.
+                    value = value.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n").Trim();
                 }
                 // A token with no matching setting becomes an empty string.
                 addin = addin.Replace(CreateToken(configToken, "config"), value);

@@ -235,9 +235,12 @@ namespace AlteLix.FlyView
         {
             try
             {
-                // Modal with this module as owner; any failure to show it is swallowed.
-                var frmOpt = new frmOptions();
-                frmOpt.ShowDialog(this);
+                // Modal with this module as owner, and disposed when it closes; any failure to show
+                // it is swallowed.
+                using (var frmOpt = new frmOptions())
+                {
+                    frmOpt.ShowDialog(this);
+                }
             }
             catch
             {
