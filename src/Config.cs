@@ -8,7 +8,7 @@ namespace AlteLix.FlyView
 {
     public class Config
     {
-        public const string REGUSTRYKEY = "Software\\AlteLix\\FlyView.IEExt.2";
+        public const string REGISTRYKEY = "Software\\AlteLix\\FlyView.IEExt.2";
 
         internal XElement m_manifest = null;
 
@@ -179,7 +179,7 @@ namespace AlteLix.FlyView
             string retVal = defValue;
             try
             {
-                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(REGUSTRYKEY))
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(REGISTRYKEY))
                 {
                     if (key != null)
                     {
@@ -205,7 +205,7 @@ namespace AlteLix.FlyView
             try
             {
                 // CreateSubKey opens the key or creates it. Write failures are silently ignored.
-                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(REGUSTRYKEY))
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(REGISTRYKEY))
                 {
                     if (key != null)
                     {

@@ -19,7 +19,7 @@ namespace FlyView.Tests
 
         public void Dispose()
         {
-            Registry.CurrentUser.DeleteSubKeyTree(Config.REGUSTRYKEY, false);
+            Registry.CurrentUser.DeleteSubKeyTree(Config.REGISTRYKEY, false);
             ADXIEModule.UnregisterIEModuleInternal(typeof(IEModule));
         }
     }
