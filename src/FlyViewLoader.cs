@@ -55,7 +55,7 @@ namespace AlteLix.FlyView
                     // The marker script is always appended first, so finding it means this
                     // document was already injected. Index 0 is not counted, because outerHTML
                     // starts with the tag itself.
-                    int index = outerHtml.IndexOf(m_absbToken);
+                    int index = outerHtml.IndexOf(m_markerScript);
                     if (index > 0)
                     {
                         return;
@@ -95,7 +95,7 @@ namespace AlteLix.FlyView
 
             // The marker goes in before the bundled files so that a second Load on the same
             // document stops early.
-            AddScript(doc, null, m_absbToken);
+            AddScript(doc, null, m_markerScript);
 
             Log.Print("***Injecting JS...");
        
@@ -280,6 +280,6 @@ namespace AlteLix.FlyView
             return addin;
         }
 
-        private static string m_absbToken = "var AltelixFlyViewForSharePoint=1;";
+        private static string m_markerScript = "var AltelixFlyViewForSharePoint=1;";
     }
 }
