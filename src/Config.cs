@@ -38,7 +38,7 @@ namespace AlteLix.FlyView
             using (System.IO.Stream stream = FlyViewLoader.OpenFileStream("manifest.xml", this))
             {
                 XDocument doc = XDocument.Load(stream);
-                m_manifest = doc.Document.Element("manifest");
+                m_manifest = doc.Element("manifest");
             }
 
             foreach (XElement xprop in GetConfigProperties())
@@ -56,16 +56,14 @@ namespace AlteLix.FlyView
                     value = value.Replace("\r\n\r\n", "\r\n");
                 }
                 // The manifest value is only the default; a per-user registry value overrides it.
-                string s = GetSettings(name, value);
-                m_values[name] = s;
+                m_values[name] = GetSettings(name, value);
             }
 
             // other settings
 
-            Type type2 = this.GetType();
             // Every public instance property is loaded by name from the registry, so a new public
             // property becomes a stored setting automatically.
-            PropertyInfo[] properties = type2.GetProperties(BindingFlags.Instance | BindingFlags.Public);
+            PropertyInfo[] properties = GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);
             foreach (var prop in properties)
             {
                 string sValue = GetSettings(prop.Name, "");
@@ -109,8 +107,7 @@ namespace AlteLix.FlyView
                 SaveSetting(name, value);
             }
 
-            Type type2 = this.GetType();
-            PropertyInfo[] properties = type2.GetProperties(BindingFlags.Instance | BindingFlags.Public);
+            PropertyInfo[] properties = GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);
             foreach (var prop in properties)
             {
                 string name = prop.Name;

@@ -103,8 +103,7 @@ namespace AlteLix.FlyView
             // listed after it.
             foreach (XElement item in config.m_manifest.Element("jsfiles").Elements("item"))
             {
-                string file = item.Value;
-                AddScript(doc, file, null);
+                AddScript(doc, item.Value, null);
             }
 
             Log.Print("***Loading Addin...");
@@ -241,8 +240,7 @@ namespace AlteLix.FlyView
             {
                 using (var tr = new StreamReader(stream))
                 {
-                    string result = tr.ReadToEnd();
-                    return result;
+                    return tr.ReadToEnd();
                 }
             }
         }
